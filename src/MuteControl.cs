@@ -25,11 +25,11 @@ public class MuteControl : MonoBehaviour
 
     public void MuteSFX()
     {
-        // A missing key is created as 0, which means unmuted. Otherwise the value flips between 0
-        // and 1.
+        // A missing key reads as 0, unmuted, so the first press stores 1. Otherwise the value flips
+        // between 0 and 1.
         if (!PlayerPrefs.HasKey("MuteSFX"))
         {
-            PlayerPrefs.SetInt("MuteSFX", 0);
+            PlayerPrefs.SetInt("MuteSFX", 1);
         }
         else if (PlayerPrefs.GetInt("MuteSFX") == 1)
         {
@@ -46,7 +46,7 @@ public class MuteControl : MonoBehaviour
         // Uses the same toggle rule as MuteSFX, applied to the music key.
         if (!PlayerPrefs.HasKey("MuteOST"))
         {
-            PlayerPrefs.SetInt("MuteOST", 0);
+            PlayerPrefs.SetInt("MuteOST", 1);
         }
         else if (PlayerPrefs.GetInt("MuteOST") == 1)
         {

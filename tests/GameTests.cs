@@ -71,8 +71,6 @@ public class GameTests
 	[InlineData("OSTButton", "MuteOST", "Music", "Sound")]
 	public void MuteButtonMutesItsSource(string button, string key, string source, string other)
 	{
-		Run($"click {button} {key}");
-		Assert.Equal((true, 0), (PlayerPrefs.HasKey(key), PlayerPrefs.GetInt(key)));
 		Run($"click {button} {key}", "wait 0.1");
 		Assert.Equal((1, true, false, button + "Off"), (PlayerPrefs.GetInt(key), Find<AudioSource>(source).mute, Find<AudioSource>(other).mute, Find<Image>(button).sprite.name));
 		Run($"click {button} {key}");

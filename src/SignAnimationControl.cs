@@ -12,9 +12,9 @@ public class SignAnimationControl : MonoBehaviour
 	{
 	}
 
-	void OnTriggerEnter2D(Collider2D colliderr)
+	void OnTriggerEnter2D(Collider2D other)
 	{
-		if (colliderr.tag == "goodPart")
+		if (other.tag == "goodPart")
 		{
 			GetComponent<Animator>().SetBool("Appear", true);
 
